@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Calls into natively linked functions; the calls are skipped in the macOS editor.
+/// </summary>
+public class SDK
+{
+
+    [DllImport("__Internal", CharSet = CharSet.Ansi)]
+    static extern void _PressButton0(string str);
+
+    [DllImport("__Internal", CharSet = CharSet.Ansi)]
+    static extern void _PressButton1(string str1);
+
+    public static void ActivateButton0(string str)
+    {
+        // Only the macOS editor is excluded from the native calls.
+        if (Application.platform != RuntimePlatform.OSXEditor)
+            _PressButton0(str);
+    }
+
+    public static void ActivateButton1(string str1)
+    {
+        if (Application.platform != RuntimePlatform.OSXEditor)
+            _PressButton1(str1);
+    }
+
+}
