@@ -99,9 +99,7 @@ public class PathFinding : MonoBehaviour {
 	void move(){
 		if(nowPath >= 0 && nowPath <path.Length && nextPath >=0 && nextPath <path.Length){
 			if(smooth){
-				// Smooth mode always lerps a fixed small fraction from the segment start, so the
-				// point may never come within ftDistance.
-				transform.localPosition = Vector3.Lerp(path[nowPath],path[nextPath],Time.deltaTime*speed);
+				transform.localPosition = Vector3.Lerp(transform.localPosition,path[nextPath],Time.deltaTime*speed);
 			} else{
 
 				// moveTime grows by deltaTime / segment length, so travel speed stays about equal

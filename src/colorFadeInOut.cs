@@ -54,14 +54,12 @@ public class colorFadeInOut : MonoBehaviour {
 
 	void setCommand(){
 
-		// GetLength(1) is the field count (3), so only the first two steps are ever used, not the
-		// number of commands.
-		if(i<command.GetLength(1)-1 && runCommand){
+		if(i<commandList.Length && runCommand){
 			delay = command[i,0];
 			targetFloat = command[i,1];
 			speed = command[i,2];
 			i++;
-			if(loop && i==command.GetLength (1)-1){
+			if(loop && i==commandList.Length){
 				i=0;
 			}
 			// Each new step waits its own delay before fading starts.
