@@ -18,6 +18,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => Alive(o);
         static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+        public override string ToString() => name + " (" + GetType().Name + ")";
 
         // Done at the end of the frame.
         public static void Destroy(Object o)
