@@ -1,19 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 20-33 of shared/JOBS.md: input, camera and physics. The main camera looks at the origin,
-// so the screen's centre is on a unit collider there and its corner on nothing.
+// Jobs 20-33 of shared/JOBS.md: input, camera and physics.
 public class InputTests : SceneTest
 {
-    static readonly Vector3 Center = V(400, 300, 0);
     static readonly Vector3 Corner = V(5, 5, 0);
-
-    static Camera MainCamera()
-    {
-        var cam = Add<Camera>("Main Camera", c => c.gameObject.tag = "MainCamera");
-        cam.transform.position = V(0, 0, -10);
-        return cam;
-    }
 
     static Touch T(TouchPhase phase, float x = 400, float deltaX = 0)
     {
@@ -30,15 +21,6 @@ public class InputTests : SceneTest
     {
         Touch(T(TouchPhase.Began, at.x));
         Touch(new Touch { phase = TouchPhase.Ended, position = new Vector2(at.x, at.y) });
-    }
-
-    static void Click(Vector3 at)
-    {
-        Input.mousePosition = at;
-        Input.mouseHeld = true;
-        Host.Frame();
-        Input.mouseHeld = false;
-        Host.Frame();
     }
 
     [Fact]

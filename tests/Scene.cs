@@ -33,6 +33,25 @@ public abstract class SceneTest
         return c;
     }
 
+    // The main camera looks at the origin, so the screen's centre is on a unit collider there.
+    protected static readonly Vector3 Center = new Vector3(400, 300, 0);
+
+    protected static Camera MainCamera()
+    {
+        var cam = Add<Camera>("Main Camera", c => c.gameObject.tag = "MainCamera");
+        cam.transform.position = V(0, 0, -10);
+        return cam;
+    }
+
+    protected static void Click(Vector3 at)
+    {
+        Input.mousePosition = at;
+        Input.mouseHeld = true;
+        Host.Frame();
+        Input.mouseHeld = false;
+        Host.Frame();
+    }
+
     protected static bool Alive(UnityEngine.Object o) => o;
 
     protected static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);
