@@ -182,13 +182,14 @@ public class CoreTests : SceneTest
     public void EnablingAnInfoSetsTheNumberThatCheckReads()
     {
         var check = Add<checkARNumber>("check");
-        Add<changeARInfoNumber>("info3", c => c.number = 3);
-        var info5 = Add<changeARInfoNumber>("info5", c => c.number = 5);
+        var info3 = Add<changeARInfoNumber>("info3", c => c.number = 3);
+        Add<changeARInfoNumber>("info5", c => c.number = 5);
         check.checkNumber();
         Assert.Equal(5, check.checkNum);
-        info5.gameObject.SetActive(false);
-        info5.gameObject.SetActive(true);
-        Assert.Equal(5, global.arInfoNumber);
+        info3.gameObject.SetActive(false);
+        info3.gameObject.SetActive(true);
+        check.checkNumber();
+        Assert.Equal(3, check.checkNum);
     }
 
     [Fact]

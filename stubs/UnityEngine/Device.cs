@@ -9,9 +9,7 @@ namespace UnityEngine
     public enum FullScreenMovieControlMode
     {
         Full,
-        Minimal,
-        CancelOnInput,
-        Hidden
+        CancelOnInput
     }
 
     public static class Handheld

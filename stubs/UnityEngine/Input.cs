@@ -17,7 +17,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -218,9 +217,7 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor,
-        LinuxPlayer,
-        Android,
-        IPhonePlayer
+        LinuxPlayer
     }
 
     public static class Application

@@ -46,8 +46,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float f) => From(a.N * f);
         public static Vector3 operator *(float f, Vector3 a) => From(a.N * f);
         public static Vector3 operator /(Vector3 a, float f) => From(a.N / f);
-        public static bool operator ==(Vector3 a, Vector3 b) => a.N == b.N;
-        public static bool operator !=(Vector3 a, Vector3 b) => a.N != b.N;
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => From(Num.Vector3.Lerp(a.N, b.N, Mathf.Clamp(t, 0, 1)));
         public static float Distance(Vector3 a, Vector3 b) => Num.Vector3.Distance(a.N, b.N);

@@ -57,7 +57,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
         public GameObject gameObject => this;
-        public override string name { get; set; }
 
         public GameObject(string name)
         {
@@ -94,7 +93,7 @@ namespace UnityEngine
                     (c as MonoBehaviour)?.coroutines.Clear();
                 }
             }
-            foreach (Transform child in transform.children.ToList())
+            foreach (var child in transform.children.ToList())
             {
                 child.gameObject.Refresh();
             }
@@ -144,7 +143,7 @@ namespace UnityEngine
             {
                 copy.components.Add(c.Clone(copy));
             }
-            foreach (Transform child in transform.children)
+            foreach (var child in transform.children)
             {
                 child.gameObject.Copy(copy.transform).prefab = false;
             }
@@ -153,7 +152,7 @@ namespace UnityEngine
 
         internal void Kill()
         {
-            foreach (Transform child in transform.children.ToList())
+            foreach (var child in transform.children.ToList())
             {
                 child.gameObject.Kill();
             }
@@ -174,13 +173,11 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         internal virtual bool isEnabled => true;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
         // Finds a message by name whatever its access, in this class or a base class.

@@ -1,11 +1,10 @@
 // Stands in for the game engine's (Unity's) Transform: a local pose under a parent, with world
 // values composed through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal List<Transform> children = new List<Transform>();
         Transform p;
@@ -22,7 +21,6 @@ namespace UnityEngine
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.GetEnumerator();
 
         public Vector3 lossyScale => p is null ? localScale : Vector3.Scale(p.lossyScale, localScale);
 
