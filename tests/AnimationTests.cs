@@ -48,10 +48,8 @@ public class AnimationTests : SceneTest
     [Fact]
     public void TimerDoEventSpawnsQiuInTheHandThenMovesTheLookPoint()
     {
-        var hand = Go("hand");
-        hand.transform.position = V(1, 1, 1);
-        var spot = Go("spot");
-        spot.transform.position = V(7, 7, 7);
+        var hand = At("hand", V(1, 1, 1));
+        var spot = At("spot", V(7, 7, 7));
         var look = Add<changePoint>("look", c => c.points = new[] { spot });
         var qiu = Host.Prefab("qiu");
         qiu.tag = "qiu";

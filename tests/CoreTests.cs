@@ -34,7 +34,7 @@ public class CoreTests : SceneTest
     [Fact]
     public void DestoryThanTargetGoesOncePastTheNamedTarget()
     {
-        Go("wall").transform.position = V(0, 5, 0);
+        At("wall", V(0, 5, 0));
         var d = Add<DestoryThanTarget>("d", d => { d.targetName = "wall"; d.y = true; d.t = DestoryThanTarget.than.bigger; });
         Host.Frame();
         Assert.True(Alive(d));
@@ -195,10 +195,8 @@ public class CoreTests : SceneTest
     [Fact]
     public void ChangePointJumpsToOneOfItsPoints()
     {
-        var a = Go("a");
-        a.transform.position = V(1, 2, 3);
-        var b = Go("b");
-        b.transform.position = V(4, 5, 6);
+        var a = At("a", V(1, 2, 3));
+        var b = At("b", V(4, 5, 6));
         var c = Add<changePoint>("c", c => c.points = new[] { a, b });
         c.change();
         Assert.Contains(c.transform.position, new[] { a.transform.position, b.transform.position });
@@ -241,8 +239,7 @@ public class CoreTests : SceneTest
     public void FollowBetweenSitsAtTheAverage()
     {
         var a = Go("a");
-        var b = Go("b");
-        b.transform.position = V(2, 4, 6);
+        var b = At("b", V(2, 4, 6));
         var f = Add<followBetween>("f", f => f.targets = new[] { a, b });
         Host.Frame();
         Near(V(1, 2, 3), f.transform.position);
@@ -251,8 +248,7 @@ public class CoreTests : SceneTest
     [Fact]
     public void LightStaticTurnsAboutTheVerticalToFaceTarget()
     {
-        var target = Go("target");
-        target.transform.position = V(10, 5, 0);
+        var target = At("target", V(10, 5, 0));
         var l = Add<lightStatic>("light", l => l.target = target);
         Host.Frame();
         Near(V(0, 90, 0), l.transform.eulerAngles, 0.1f);
@@ -332,8 +328,7 @@ public class CoreTests : SceneTest
     [Fact]
     public void TuoKaHoldsTargetsAtTheirEndPoseAndResetsThemAll()
     {
-        var holder = Go("holder");
-        holder.transform.position = V(10, 0, 0);
+        var holder = At("holder", V(10, 0, 0));
         var tuoKa = Add<TuoKaScript>("tuoka", t => t.tfParent = holder.transform);
         var a = Card("a", tuoKa);
         var b = Card("b", tuoKa);

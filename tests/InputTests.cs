@@ -224,8 +224,7 @@ public class InputTests : SceneTest
     {
         MainCamera();
         var fx = Host.Prefab("fx");
-        var gumian = Go("gumian");
-        gumian.transform.position = V(1, 2, 3);
+        var gumian = At("gumian", V(1, 2, 3));
         var point = Go("point");
         var s = Add<swing>("lantern", s =>
         {

@@ -24,6 +24,13 @@ public abstract class SceneTest
         return go;
     }
 
+    protected static GameObject At(string name, Vector3 position)
+    {
+        var go = Go(name);
+        go.transform.position = position;
+        return go;
+    }
+
     protected static T Add<T>(string name, Action<T> setup = null, GameObject parent = null) where T : Component, new()
     {
         var go = Go(name, parent, false);
