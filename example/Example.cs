@@ -100,7 +100,7 @@ public static class Program
     {
         var s = ArScene.Build();
         Host.Frame();
-        Say($"scene started in mode {switchMode.s}; the card is hidden: {!s.card.gameObject.activeSelf}");
+        Say($"scene started in mode {switchMode.s}; the card's model is hidden: {!s.model.activeSelf}");
 
         s.tracker.Found(s.card);
         Host.Frame();
@@ -125,7 +125,7 @@ public static class Program
 
         s.tracker.Lost(s.card);
         Host.Frame();
-        Say($"card lost: the model is held by '{s.model.transform.parent.name}' at {s.model.transform.position}; the card is hidden: {!s.card.gameObject.activeSelf}");
+        Say($"card lost: the model is held by '{s.model.transform.parent.name}' at {s.model.transform.position}, showing: {s.model.activeInHierarchy}");
 
         s.tracker.Found(s.card);
         Host.Frame();
@@ -135,7 +135,7 @@ public static class Program
         s.mode.switchM();
         s.tracker.Found(s.card);
         Host.Frame();
-        Say($"mode switched to {switchMode.s}: the found card stays hidden: {!s.card.gameObject.activeSelf}");
+        Say($"mode switched to {switchMode.s}: the found card leaves the model with '{s.model.transform.parent.name}'");
 
         Input.keysHeld.Add(KeyCode.Escape);
         while (Host.running)

@@ -34,7 +34,7 @@ public class EasyImageTargetBehaviour : ImageTargetBehaviour
         }
 
         if(transform != trans)
-            gameObject.SetActive(false);
+            trans.gameObject.SetActive(false);
     }
 
     private void ShowObjects(Transform trans)
@@ -45,7 +45,7 @@ public class EasyImageTargetBehaviour : ImageTargetBehaviour
         }
 
         if (transform != trans)
-            gameObject.SetActive(true);
+            trans.gameObject.SetActive(true);
     }
 
     /// <summary>

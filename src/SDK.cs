@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Calls into natively linked functions; the calls are skipped in the macOS editor.
+/// Calls into natively linked functions; the calls are skipped in the editor.
 /// </summary>
 public class SDK
 {
@@ -15,14 +15,13 @@ public class SDK
 
     public static void ActivateButton0(string str)
     {
-        // Only the macOS editor is excluded from the native calls.
-        if (Application.platform != RuntimePlatform.OSXEditor)
+        if (!Application.isEditor)
             _PressButton0(str);
     }
 
     public static void ActivateButton1(string str1)
     {
-        if (Application.platform != RuntimePlatform.OSXEditor)
+        if (!Application.isEditor)
             _PressButton1(str1);
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the target on from a UI click and can hide the button itself.
+/// Turns the target on or off from a UI click and can hide the button itself.
 /// </summary>
 public class UICtrlActive : MonoBehaviour {
 	public GameObject target;
@@ -25,11 +25,8 @@ public class UICtrlActive : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// hide() also activates the target; it differs from show() in name only.
-	/// </summary>
 	public void hide(){
-		target.SetActive(true);
+		target.SetActive(false);
 		if(hideAfterClick){
 			gameObject.SetActive(false);
 		}

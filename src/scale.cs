@@ -21,6 +21,7 @@ public class scale : MonoBehaviour {
         print("1");
         // Every enable starts again from min scale.
         transform.localScale = new Vector3(min, min, min);
+        begin = false;
         StartCoroutine("set");
     }
 

@@ -47,7 +47,7 @@ public class swing : MonoBehaviour
     void Update()
     {
         // Uses acc from the previous frame, because acc is recomputed below.
-        speed += (force * acc * Time.deltaTime) - (speed * damp);
+        speed += (force * acc * Time.deltaTime) - (speed * damp * Time.deltaTime);
         // Height change since Start, times 20.
         height = (gravityPoint.transform.position.y - ogp.y) * 20;
 

@@ -10,11 +10,13 @@ public class ARTests : SceneTest
     {
         var s = ArScene.Build();
         Host.Frame();
-        Assert.False(s.card.gameObject.activeSelf);
+        Assert.True(s.card.gameObject.activeSelf);
+        Assert.False(s.model.activeSelf);
         s.tracker.Found(s.card);
         Assert.True(s.model.activeInHierarchy);
         s.tracker.Lost(s.card);
-        Assert.False(s.card.gameObject.activeSelf);
+        Assert.True(s.model.activeInHierarchy);
+        Assert.False(s.card.tfTargetStartPos.gameObject.activeSelf);
         Assert.Equal("TuoKa holder", s.model.transform.parent.name);
         Near(V(1, -3, 0), s.model.transform.position);
         Assert.Equal(0.5f, s.model.transform.localScale.x);
@@ -31,7 +33,7 @@ public class ARTests : SceneTest
         Host.Frame();
         s.mode.switchM();
         s.tracker.Found(s.card);
-        Assert.False(s.card.gameObject.activeSelf);
+        Assert.False(s.model.activeInHierarchy);
         Assert.Equal(s.card.transform, s.model.transform.parent);
     }
 
@@ -53,7 +55,7 @@ public class ARTests : SceneTest
         s.cameraSwitch.CloseCamera();
         Assert.False(s.arCamera.isOpen);
         s.tracker.Found(s.card);
-        Assert.False(s.card.gameObject.activeSelf);
+        Assert.False(s.model.activeInHierarchy);
         s.cameraSwitch.OpenCamera();
         Assert.True(s.arCamera.isOpen);
     }

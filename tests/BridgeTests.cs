@@ -46,13 +46,13 @@ public class BridgeTests : SceneTest
     static string LastPressed() => Marshal.PtrToStringAnsi(_LastPressed());
 
     [Fact]
-    public void SdkButtonsReachTheNativeSideOutsideTheMacEditor()
+    public void SdkButtonsReachTheNativeSideOutsideTheEditor()
     {
         SDK.ActivateButton0("a");
         Assert.Equal("_PressButton0: a", LastPressed());
         SDK.ActivateButton1("b");
         Assert.Equal("_PressButton1: b", LastPressed());
-        Application.platform = RuntimePlatform.OSXEditor;
+        Application.isEditor = true;
         SDK.ActivateButton0("c");
         Assert.Equal("_PressButton1: b", LastPressed());
     }

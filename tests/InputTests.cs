@@ -233,7 +233,6 @@ public class InputTests : SceneTest
             s.originGravityObj = Go("origin");
             s.sfx = new[] { fx };
             s.gumian = gumian;
-            s.damp = 0.1f;
         });
         Host.Run(0.2f);
         Assert.Equal(0, s.transform.eulerAngles.x);
@@ -242,6 +241,8 @@ public class InputTests : SceneTest
         Assert.NotEqual(0, s.transform.eulerAngles.x);
         Click(Center);
         Near(V(1, 2, 3), GameObject.Find("fx(Clone)").transform.position);
+        Host.Run(1);
+        Assert.InRange(s.speed, 0, 2);
     }
 
     static (combo combo, UILabel label, GameObject ball) XiuqiuScene()

@@ -26,7 +26,6 @@ namespace UnityEngine
             running = true;
             Input.Reset();
             Application.isEditor = false;
-            Application.platform = RuntimePlatform.LinuxPlayer;
             Application.openedURL = null;
             Handheld.played = null;
             GUILayout.pressed = null;

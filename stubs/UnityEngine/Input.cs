@@ -214,17 +214,10 @@ namespace UnityEngine
         public int GetInteger(string name) => ints.GetValueOrDefault(name);
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor,
-        LinuxPlayer
-    }
-
     public static class Application
     {
         // Set by the host.
         public static bool isEditor;
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
         // The address last handed to the system's handler.
         public static string openedURL;
