@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shared static counter for the scene.
 /// </summary>
-public class @global : MonoBehaviour {
+public class global : MonoBehaviour {
 
     public static int arInfoNumber = 0;
 
