@@ -39,7 +39,7 @@ public class combo : MonoBehaviour {
             // A hit enlarges the label; it then eases back to its original scale.
             if (comboo.transform.localScale.x > comboOriginScale.x)
             {
-                comboo.transform.localScale = Vector3.Lerp(comboo.transform.localScale, comboOriginScale, Time.deltaTime * 5); ;
+                comboo.transform.localScale = Vector3.Lerp(comboo.transform.localScale, comboOriginScale, Time.deltaTime * 5);
             }
             ul.text = _combo.ToString();
         }

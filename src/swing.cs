@@ -101,6 +101,6 @@ public class swing : MonoBehaviour
     void OnMouseDown()
     {
         speed = 2f;
-        GameObject effect = Instantiate(sfx[Random.Range(0, sfx.Length)], gumian.transform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
+        Instantiate(sfx[Random.Range(0, sfx.Length)], gumian.transform.position, Quaternion.Euler(Vector3.zero));
     }
 }

@@ -49,7 +49,7 @@ public class timerDoEvent : MonoBehaviour {
 		GameObject obj;
 		// The spawn is placed at the hand position with the prefab's own rotation, then parented
 		// so it follows the hand.
-		obj = (GameObject)Instantiate(qiu,hand.transform.position, qiu.transform.rotation);
+		obj = Instantiate(qiu,hand.transform.position, qiu.transform.rotation);
 		obj.transform.parent = hand.transform;
 
 		StartCoroutine("changeLookPoint");

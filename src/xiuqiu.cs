@@ -28,7 +28,7 @@ public class xiuqiu : MonoBehaviour {
         // Taps in the first 0.6 seconds after the ball spawns are ignored.
         if (timer > 0.6f)
         {
-            GameObject sp = Instantiate(sound, transform.position, spark.transform.rotation) as GameObject;
+            Instantiate(sound, transform.position, spark.transform.rotation);
             hitCombo();
             Destroy(this.gameObject);
         }
@@ -46,7 +46,7 @@ public class xiuqiu : MonoBehaviour {
     void OnDestroy()
     {
         // Every destroy leaves a spark, whether from a tap or from ground contact.
-        GameObject sp = Instantiate(spark, transform.position, spark.transform.rotation) as GameObject;
+        Instantiate(spark, transform.position, spark.transform.rotation);
     }
 
     void hitCombo()
