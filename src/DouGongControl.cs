@@ -62,10 +62,10 @@ public class DouGongControl : MonoBehaviour
 
     public void Reset()
     {
-        nType = 0;
+        nType = (int)EmType.TYPE_IDLE;
         SetControlType(EmType.TYPE_IDLE);
     }
-    public void SetControlType(EmType type = 0)
+    public void SetControlType(EmType type = EmType.TYPE_IDLE)
     {
         if (null == mAnimator)
         {
@@ -88,9 +88,9 @@ public class DouGongControl : MonoBehaviour
             {
                 nType++;
                 // After 7 the count goes back to 1, so a tap never returns it to idle.
-                if (7 < nType)
+                if ((int)EmType.TYPE_DOWN_06 < nType)
                 {
-                    nType = 1;
+                    nType = (int)EmType.TYPE_OPEN;
                 }
                 SetControlType((EmType)nType);
                 Debug.Log(nType + " 时间：" + Time.time);

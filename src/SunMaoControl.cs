@@ -43,7 +43,7 @@ public class SunMaoControl : MonoBehaviour
         bOpen = true;
         SetControlType(EmType.TYPE_IDLE);
     }
-    public void SetControlType(EmType type = 0)
+    public void SetControlType(EmType type = EmType.TYPE_IDLE)
     {
         if (null == mAnimator)
         {
