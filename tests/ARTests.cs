@@ -2,7 +2,7 @@ using EasyAR;
 using UnityEngine;
 using Xunit;
 
-// Jobs 39-41 of shared/JOBS.md: the AR scene as the example builds it.
+// The AR scene as the example builds it.
 public class ARTests : SceneTest
 {
     [Fact]

@@ -3,8 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 34-38 of shared/JOBS.md, and the dougong's animation events: animation, rendering and the
-// UI kit's tween.
+// Animation, rendering and the UI kit's tween, and the dougong's animation events.
 public class AnimationTests : SceneTest
 {
     static Animation WithClip(GameObject go, string name, float length)

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using Xunit;
 
-// Jobs 42-45 of shared/JOBS.md: bridges to the device and the hosting app.
+// Bridges to the device and the hosting app.
 public class BridgeTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-19 of shared/JOBS.md: the engine's core.
+// The engine's core.
 public class CoreTests : SceneTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 20-33 of shared/JOBS.md: input, camera and physics.
+// Input, camera and physics.
 public class InputTests : SceneTest
 {
     static readonly Vector3 Corner = V(5, 5, 0);
